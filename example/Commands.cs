@@ -113,7 +113,8 @@ public class Commands
 			Vector3 p = animal.transform.position;
 			if (Math.Abs(p.x - x) < 9)
 			{
-				near += " " + animal.name + " at " + p.x.ToString("F1") + "," + p.y.ToString("F1") + ";";
+				GameObject gun = animal.GetComponent<enemybob>().bang;
+				near += " " + animal.name + " at " + p.x.ToString("F1") + "," + p.y.ToString("F1") + (gun == null ? "" : gun.transform.localPosition.y > -2 ? " gun up" : " gun down") + ";";
 			}
 		}
 		foreach (Transform tile in scene.manager.transform)

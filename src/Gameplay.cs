@@ -1220,12 +1220,14 @@ public class Gameplay : MonoBehaviour {
 		sheepo.GetComponent<enemybob>().dph= dph;
 		sheepo.GetComponent<enemybob>().speedmod = speedmod;
 		
+		sheepo.GetComponent<enemybob>().gunhaver = noscale;
+		
 	}
 	
 	void Spawnenemyatstart(){
 		
-		// This method always spawns a crocodile at x = -7. It is the only place that sets
-		// gunhaver.
+		// This method always spawns a crocodile at x = -7. Like Spawnsequence, it hands noscale on
+		// as gunhaver.
 		int s = 15;
 		
 		int struc = 0;

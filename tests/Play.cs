@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -29,6 +30,20 @@ public class Play
 			commands.Run(line);
 		}
 		return this;
+	}
+
+	// Puts a new animal from the game's prefab gap units right of the hand, with the fields Gameplay sets.
+	public enemybob Spawn(GameObject prefab, int type, int aggression, float gap)
+	{
+		GameObject animal = (GameObject)Object.Instantiate(prefab, scene.hand.transform.position + new Vector3(gap, 0, 0), prefab.transform.rotation);
+		enemybob enemy = animal.GetComponent<enemybob>();
+		enemy.type = type;
+		enemy.aggression = aggression;
+		enemy.maxhp = 1;
+		enemy.Maxouthp();
+		enemy.speedmod = 1;
+		enemy.dph = 1;
+		return enemy;
 	}
 
 	public Gameplay game { get { return scene.manager.GetComponent<Gameplay>(); } }
