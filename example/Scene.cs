@@ -74,7 +74,11 @@ public class Scene
 		panel.pussyout = Button("pussyout", scene.panel, 0);
 		panel.progresstweet = Button("tweetit", scene.panel, 3);
 		panel.demo = Text("demo", scene.panel, 0, 2.5f);
-		panel.demo.AddComponent<Demo>().enabled = false;
+		Demo demo = panel.demo.AddComponent<Demo>();
+		demo.enabled = false;
+		demo.consumerkey = "game-consumer-key";
+		demo.consumersecret = "game-consumer-secret";
+		demo.panel = scene.panel;
 
 		scene.info.AddComponent<Info>().manager = scene.manager;
 

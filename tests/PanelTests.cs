@@ -3,23 +3,17 @@ using Xunit;
 
 public class PanelTests
 {
-	// Seed 6: standing by the lone gunpig at x 658 until its fifth shot.
-	static Play Dead()
-	{
-		return new Play(6).Run("right 133 shift", "right 150", "wait 380");
-	}
-
 	[Fact]
 	public void DyingDropsThePanelWithTheRun()
 	{
-		string seen = Dead().commands.Show();
+		string seen = Play.Dead().commands.Show();
 		Assert.Contains("panel: civsmass = 0; mileswalked = 0.526; killedby = A wide load pig; protipline1 = Max out your swagger to hustle.;", seen);
 	}
 
 	[Fact]
 	public void RewindRebuildsTheParkAtTheStart()
 	{
-		Play play = Dead().Run("click Rewind", "wait 450");
+		Play play = Play.Dead().Run("click Rewind", "wait 450");
 		Assert.Contains("Claw", play.output.ToString());
 		Assert.Equal(-21f, play.x);
 		Assert.Equal(4, play.game.hp);
@@ -40,7 +34,7 @@ public class PanelTests
 	{
 		Play play = new Play().Run("click pussyout");
 		Assert.False(play.commands.quit);
-		play = Dead().Run("click pussyout");
+		play = Play.Dead().Run("click pussyout");
 		Assert.True(play.commands.quit);
 	}
 

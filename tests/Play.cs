@@ -23,6 +23,12 @@ public class Play
 		Engine.Frame();
 	}
 
+	// Seed 6: standing by the lone gunpig at x 658 until its fifth shot.
+	public static Play Dead()
+	{
+		return new Play(6).Run("right 133 shift", "right 150", "wait 380");
+	}
+
 	public Play Run(params string[] lines)
 	{
 		foreach (string line in lines)

@@ -156,7 +156,8 @@ namespace UnityEngine
 			{
 				return time + 0.0001f >= r.since + wait.seconds;
 			}
-			return true;
+			WWW www = r.waiting as WWW;
+			return www == null || www.isDone;
 		}
 
 		static void Resume(Routine r)

@@ -36,6 +36,11 @@ namespace UnityEngine
 			return up.Contains(name);
 		}
 
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return down.Contains(key.ToString());
+		}
+
 		// Host side: an axis keeps its value until it is set again.
 		public static void SetAxis(string axisName, float value)
 		{

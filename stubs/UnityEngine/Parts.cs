@@ -169,5 +169,11 @@ namespace UnityEngine
 				quitting();
 			}
 		}
+
+		// There is no browser: the address is printed for the player to open.
+		public static void OpenURL(string url)
+		{
+			Console.WriteLine("OpenURL " + url);
+		}
 	}
 }
