@@ -35,41 +35,37 @@ namespace UnityEngine
 		}
 
 		// Host side: takes an object and its children out of the scene, to be used with Instantiate.
-		public static GameObject Prefab(GameObject go)
+		public static void Prefab(GameObject go)
 		{
-			go.prefab = true;
 			objects.Remove(go);
 			foreach (Transform child in go.transform)
 			{
 				Prefab(child.gameObject);
 			}
-			return go;
 		}
 
-		// Host side: runs n frames.
-		public static void Frame(int n = 1)
+		// Host side: runs one frame.
+		public static void Frame()
 		{
-			for (int i = 0; i < n; i++)
+			Run("FixedUpdate");
+			Run("Update");
+			foreach (Routine r in routines.ToArray())
 			{
-				Run("FixedUpdate");
-				Run("Update");
-				foreach (Routine r in routines.ToArray())
+				if (routines.Contains(r) && Due(r))
 				{
-					if (routines.Contains(r) && Due(r))
-					{
-						Resume(r);
-					}
+					Resume(r);
 				}
-				Input.EndFrame();
-				foreach (GameObject go in new List<GameObject>(doomed.Keys))
-				{
-					if (doomed[go] <= time + 0.0001f)
-					{
-						Remove(go);
-					}
-				}
-				time += step;
 			}
+			Input.EndFrame();
+			foreach (GameObject go in new List<GameObject>(doomed.Keys))
+			{
+				float when;
+				if (doomed.TryGetValue(go, out when) && when <= time + 0.0001f)
+				{
+					Remove(go);
+				}
+			}
+			time += step;
 		}
 
 		static void Run(string method)

@@ -149,7 +149,6 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal List<Component> components = new List<Component>();
-		internal bool prefab;
 		internal bool destroyed;
 
 		public string tag = "Untagged";
