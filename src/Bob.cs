@@ -494,7 +494,7 @@ public class Bob : MonoBehaviour {
 		}
 
 		//Attacking
-		if (Input.GetAxis("Fire1") > 0.1f && !attacking && !blocking)
+		if (Input.GetAxis("Fire1") > 0.1f && !attacking && !blocking && !switching)
 		{
 			print ("Fired");
 			attackbob = 0;
@@ -510,7 +510,7 @@ public class Bob : MonoBehaviour {
 
 		if (allowedtoblock)
 		{
-		if (Input.GetAxis("Fire1") < -0.1f && !attacking && !blocking)
+		if (Input.GetAxis("Fire1") < -0.1f && !attacking && !blocking && !switching)
 		{
 			print ("Dodge");
 			attackbob = 0;

@@ -201,7 +201,7 @@ public class enemybob : MonoBehaviour
 			}
 			if (moving)
 			{
-				if (aggression <= 3)
+				if (aggression < 3)
 				{
 					walkbob += Time.deltaTime;
 					// Vertical bob of ±0.1 at a rate of walkspeed (10 rad/s). Tilt runs at half
