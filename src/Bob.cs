@@ -174,10 +174,10 @@ public class Bob : MonoBehaviour {
 			// the arm keeps turning.
 			walkbob += Time.deltaTime;
 			float walkmod = walkheight*Mathf.Sin(walkbob * walkspeed);
-			float yeah = Mathf.Cos((walkbob * walkspeed)/2);
+			float sway = Mathf.Cos((walkbob * walkspeed)/2);
 
 			transform.position += new Vector3(0,walkmod,0);
-			transform.Rotate(0,0,yeah);
+			transform.Rotate(0,0,sway);
 		}
 
 		else if (switching)
@@ -234,11 +234,11 @@ public class Bob : MonoBehaviour {
 			float walkmod = walkheight*Mathf.Sin(walkbob * walkspeed);
 			// The arm sways up to 13 degrees either way. The rotation swings at half the rate of
 			// the vertical bob.
-			float yeah = 13*Mathf.Cos((walkbob * walkspeed)/2);
+			float sway = 13*Mathf.Cos((walkbob * walkspeed)/2);
 
 			transform.position += new Vector3(0,walkmod,0);
 
-			transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, yeah);
+			transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, sway);
 		}
 
 			if (attacking)
@@ -249,17 +249,17 @@ public class Bob : MonoBehaviour {
 			{
 			// sin² of half the phase makes one full downswing and return over attacklimiter.
 			// Weapon 3 instead runs one whole cos cycle.
-			float yup = -8*attackheight*Mathf.Pow(Mathf.Sin(attackbob * (attackspeed/2*speedmod)),2);
-			float yeah = 13*Mathf.Cos((walkbob * walkspeed)/2);
+			float swing = -8*attackheight*Mathf.Pow(Mathf.Sin(attackbob * (attackspeed/2*speedmod)),2);
+			float sway = 13*Mathf.Cos((walkbob * walkspeed)/2);
 
-			transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, yeah + yup);
+			transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, sway + swing);
 			}
 			else if (currentweapon == 3)
 			{
-				float yup = 5.5f*attackheight*Mathf.Cos(attackbob * (attackspeed*speedmod));
-				float yeah = 13*Mathf.Cos((walkbob * walkspeed)/2);
+				float swing = 5.5f*attackheight*Mathf.Cos(attackbob * (attackspeed*speedmod));
+				float sway = 13*Mathf.Cos((walkbob * walkspeed)/2);
 
-			transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, yeah + yup);
+			transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, sway + swing);
 			}
 
 			if (attackbob > attacklimiter)
