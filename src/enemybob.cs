@@ -39,7 +39,7 @@ public class enemybob : MonoBehaviour
 
 	private float xspeed = 0.05f;
 	private bool moving;
-	private bool lockedonlion;
+	private bool lockedon;
 
 	private float walkheight = 0.1f;
 
@@ -53,8 +53,8 @@ public class enemybob : MonoBehaviour
 	private bool othercounts = true;
 
 	private bool meleeattack;
-	private bool slothon;
-	private bool firething;
+	private bool attackpending;
+	private bool aiming;
 	private bool bullettime;
 
 	public int aggression = -1;
@@ -101,17 +101,17 @@ public class enemybob : MonoBehaviour
     {
 		if (!dead)
 		{
-			// For aggression 4, lockedonlion is set in Update once the player comes within
+			// For aggression 4, lockedon is set in Update once the player comes within
 			// actproximity and is never cleared. These enemies keep chasing after the player
 			// leaves range.
-			bool calc = act;
+			bool engaged = act;
 			if (aggression == 4)
 			{
-				calc = lockedonlion;
+				engaged = lockedon;
 
 			}
 
-			if (calc)
+			if (engaged)
 			{
 				// Negative aggression steps away from the player. The direction is the opposite
 				// sign of the horizontal gap.
@@ -184,19 +184,19 @@ public class enemybob : MonoBehaviour
 					transform.position += new Vector3(xspeed * direction*speedmod, 0, 0);
 				}
 			}
-			if (!attacking && aggression >= 1 && !slothon)
+			if (!attacking && aggression >= 1 && !attackpending)
 			{
 				// Starts an attack when the gap, minus half of extradistance, minus bulletrange,
 				// is below 0.8. For example, gap 5, extradistance 2 and bulletrange 3.5 give
-				// 5-1-3.5=0.5, which triggers. slothon stays true until the coroutine clears it,
-				// so only one attack is pending at a time.
+				// 5-1-3.5=0.5, which triggers. attackpending stays true until the coroutine clears
+				// it, so only one attack is pending at a time.
 				if (Mathf.Abs(player.transform.position.x - paper.transform.position.x) - extradistance/2f - bulletrange < 0.8)
 				{
-					slothon = true;
+					attackpending = true;
 					if (!gunhaver)
-                        StartCoroutine(sloth());
+                        StartCoroutine(delayedswing());
                     else
-                        StartCoroutine(gogoguntime());
+                        StartCoroutine(delayedshot());
                 }
 			}
 			if (moving)
@@ -246,7 +246,7 @@ public class enemybob : MonoBehaviour
 				}
 			}
 
-			if (gunhaver && firething)
+			if (gunhaver && aiming)
 			{
 				if (type == 9)
 				{
@@ -285,18 +285,18 @@ public class enemybob : MonoBehaviour
 		}
     }
 
-	IEnumerator gogoguntime()
+	IEnumerator delayedshot()
 	{
-		firething = true;
+		aiming = true;
 		yield return new WaitForSeconds(sleuth);
-		firething = false;
+		aiming = false;
 		attackbob = 0;
 		// One period of the swing's sine: 2π/10 ≈ 0.63 s.
 		attacklimiter = 2 * Mathf.PI / attackspeed;
 		attacking = true;
 		// Gun damage only counts during this 0.1 s window.
 		StartCoroutine(guntime(0.1f));
-		slothon = false;
+		attackpending = false;
     }
 
     IEnumerator guntime(float timetaken)
@@ -306,22 +306,22 @@ public class enemybob : MonoBehaviour
         bullettime = false;
     }
 
-    IEnumerator sloth()
+    IEnumerator delayedswing()
     {
         yield return new WaitForSeconds(sleuth);
-		// A blocking player cancels the swing. slothon is cleared on both paths so a new attack
-		// can start.
+		// A blocking player cancels the swing. attackpending is cleared on both paths so a new
+		// attack can start.
 		if (!dead && !player.transform.parent.GetComponent<Bob>().blocking)
 		{
             attackbob = 0;
             attacklimiter = 2 * Mathf.PI / attackspeed;
             attacking = true;
             StartCoroutine(meleetime(1f));
-            slothon = false;
+            attackpending = false;
         }
 		else
 		{
-			slothon = false;
+			attackpending = false;
 		}
     }
     IEnumerator meleetime(float timetaken)
@@ -337,7 +337,7 @@ public class enemybob : MonoBehaviour
 		// act is recomputed every frame. Leaving range also stops the walk bob.
 		if (Mathf.Abs(player.transform.position.x-paper.transform.position.x) < actproximity)
 		{
-			lockedonlion = true;
+			lockedon = true;
 			act = true;
 		}
 		else
@@ -451,18 +451,18 @@ public class enemybob : MonoBehaviour
 		}
 		// Melee enemies deal damage during the 1 s meleeattack window, and gun enemies during
 		// bullettime.
-		bool check = meleeattack;
+		bool striking = meleeattack;
 		if (gunhaver)
 		{
-			check = bullettime;
+			striking = bullettime;
 		}
 		if (othercounts)
 		{
-			if (Mathf.Abs (player.transform.position.x - paper.transform.position.x) - extradistance < selfrange && check && !player.transform.parent.GetComponent<Bob>().blocking && !dead)
+			if (Mathf.Abs (player.transform.position.x - paper.transform.position.x) - extradistance < selfrange && striking && !player.transform.parent.GetComponent<Bob>().blocking && !dead)
 			{
                 // Calls hpdown ceil(dph) times for positive dph: 2.5 gives 3 calls, and 0 or less
                 // gives none.
-                for (float cunt = dph;cunt>0;cunt--)
+                for (float damage = dph;damage>0;damage--)
                 {
                     player.transform.parent.GetComponent<Bob>().hpdown(type);
                 }
