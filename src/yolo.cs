@@ -41,16 +41,16 @@ public class yolo : MonoBehaviour
 			down = true;
 			manager.GetComponent<Gameplay>().camera.GetComponent<Cameramove>().yolo = true;
 			int civs = manager.GetComponent<Gameplay>().civmas;
-			string conversion = civs.ToString();
-			civvieskilled = conversion;
-			civsmass.GetComponent<TextMesh>().text = conversion;
+			string civstext = civs.ToString();
+			civvieskilled = civstext;
+			civsmass.GetComponent<TextMesh>().text = civstext;
 			// Example: parent x = 700 gives 700*3/7 = 300, and 300*0.0018641136 ≈ 0.559 after
 			// rounding to three decimals.
 			float miles = transform.parent.position.x*3f/7f * 0.0018641136f;
 			miles = Mathf.Round(miles * 1000f) / 1000f;
-			string conversion2 = miles.ToString();
-			milestraversed = conversion2;
-			mileswalked.GetComponent<TextMesh>().text = conversion2;
+			string milestext = miles.ToString();
+			milestraversed = milestext;
+			mileswalked.GetComponent<TextMesh>().text = milestext;
 
 			// This check is separate from the else-if chain below. Reasons that match nothing
 			// leave the previous text unchanged.
@@ -197,11 +197,11 @@ public class yolo : MonoBehaviour
 					{
                         // Marking every enemy tagged Paper as dead stops them dealing damage and
                         // makes them sink until the delayed Destroy.
-                        GameObject[] cunts = GameObject.FindGameObjectsWithTag("Paper");
-                        foreach (GameObject cunt in cunts)
+                        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Paper");
+                        foreach (GameObject enemy in enemies)
                         {
-                            cunt.GetComponent<enemybob>().dead = true;
-                            Destroy(cunt, 2f);
+                            enemy.GetComponent<enemybob>().dead = true;
+                            Destroy(enemy, 2f);
                         }
 
                         print ("Rewind");
