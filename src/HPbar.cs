@@ -16,7 +16,7 @@ public class HPbar : MonoBehaviour
     private GameObject[] Allpieces;
     public GameObject player;
     private int[] rising;
-    private float[] upvalues;
+    private float[] restheights;
 
     void Start()
     {
@@ -57,7 +57,7 @@ public class HPbar : MonoBehaviour
         rising = new int[] { 1, 1, 1, 1, -1, -1, -1 };
         // Rest heights are captured before any piece is raised, so 1 in rising always means back
         // to the scene's original height.
-        upvalues = new float[] {S.transform.position.y, W.transform.position.y, A.transform.position.y, G1.transform.position.y, G2.transform.position.y, E.transform.position.y, Swagger.transform.position.y };
+        restheights = new float[] {S.transform.position.y, W.transform.position.y, A.transform.position.y, G1.transform.position.y, G2.transform.position.y, E.transform.position.y, Swagger.transform.position.y };
         // The last three pieces start raised, matching the -1 entries in rising and the state
         // Resethealth restores.
         G2.transform.position = G2.transform.position + new Vector3(0, 5, 0);
@@ -105,16 +105,16 @@ public class HPbar : MonoBehaviour
 
     void FixedUpdate()
     {
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < Allpieces.Length; i++)
             if (rising[i] == -1)
             {
                // Moves 5% of the remaining gap each fixed step, so a piece 5 units off moves 0.25,
                // then 0.2375. It approaches but never lands exactly.
-               Allpieces[i].transform.position = Allpieces[i].transform.position + new Vector3(0, (upvalues[i] + 5.0f - Allpieces[i].transform.position.y) * 0.05f, 0);
+               Allpieces[i].transform.position = Allpieces[i].transform.position + new Vector3(0, (restheights[i] + 5.0f - Allpieces[i].transform.position.y) * 0.05f, 0);
             }
             else if (rising[i] == 1)
             {
-                Allpieces[i].transform.position = Allpieces[i].transform.position + new Vector3(0, (upvalues[i] - Allpieces[i].transform.position.y) * 0.05f, 0);
+                Allpieces[i].transform.position = Allpieces[i].transform.position + new Vector3(0, (restheights[i] - Allpieces[i].transform.position.y) * 0.05f, 0);
             }
     }
 

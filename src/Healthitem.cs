@@ -24,9 +24,9 @@ public class Healthitem : MonoBehaviour {
 
 		// Uses the first object tagged Player; Update reads it every frame, so one must exist when
 		// this starts.
-		foreach (GameObject player2 in GameObject.FindGameObjectsWithTag("Player"))
+		foreach (GameObject tagged in GameObject.FindGameObjectsWithTag("Player"))
 		{
-			player = player2;
+			player = tagged;
 			break;
 		}
 		if (type == 1)
