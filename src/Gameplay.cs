@@ -107,7 +107,7 @@ public class Gameplay : MonoBehaviour {
 		weapons[4] = false;
 		weapons[5] = false;
 		
-		for(int f = 0; f < 150; f++){
+		for(int f = 0; f < park.Length; f++){
 			// spawnchance rises by 0.01 at f = 1, 16, 31 and so on, 10 times per 150 tiles. Reset
 			// sets it back to 0.4 first, so it ends at 0.5 again.
 			if(f % 15 == 1){
@@ -120,32 +120,32 @@ public class Gameplay : MonoBehaviour {
 		if(f > 3){
 			int k = Random.Range (1, 10); 
 			
-			GameObject bushtex = park[f];
+			GameObject tile = park[f];
 			
 			// Parkint values of 6 to 8 are pond pieces. Their props are never cleared or rebuilt
 			// here, so only grass tiles are refreshed.
 			if(h < 6){
-				foreach (Transform child in bushtex.transform) {
+				foreach (Transform child in tile.transform) {
 					Destroy(child.gameObject);
 				}
 				// misc is only written for grass tiles past index 3. Pond entries keep their
 				// earlier values.
 				misc[f] = k;
 				if(k == 1 ){
-					GameObject bushes = Instantiate(bench, bushtex.transform.position,floor.transform.rotation) as GameObject; 
+					GameObject prop = Instantiate(bench, tile.transform.position,floor.transform.rotation) as GameObject; 
 					
-					bushes.transform.parent = bushtex.transform;
+					prop.transform.parent = tile.transform;
 				} else if (k == 2){
-					GameObject bushes = Instantiate(tree, bushtex.transform.position,floor.transform.rotation) as GameObject; 
+					GameObject prop = Instantiate(tree, tile.transform.position,floor.transform.rotation) as GameObject; 
 					
-					bushes.transform.parent = bushtex.transform;
+					prop.transform.parent = tile.transform;
 					
 					if(Random.Range (1, 3) == 1){
 					
 					
-					GameObject beehives = Instantiate(beehive, bushtex.transform.position,floor.transform.rotation) as GameObject; 
+					GameObject beehives = Instantiate(beehive, tile.transform.position,floor.transform.rotation) as GameObject; 
 						
-						beehives.transform.parent = bushtex.transform;
+						beehives.transform.parent = tile.transform;
 					
 					}
 					
@@ -157,18 +157,18 @@ public class Gameplay : MonoBehaviour {
 					// so no traps appear during the rebuild itself unless a ballerbat spawns
 					// partway through.
 					if(firstballer && (Random.value < 0.3f)){
-						GameObject beartraps = Instantiate(beartrap, bushtex.transform.position,floor.transform.rotation) as GameObject; 
+						GameObject beartraps = Instantiate(beartrap, tile.transform.position,floor.transform.rotation) as GameObject; 
 						
-						beartraps.transform.parent = bushtex.transform;
+						beartraps.transform.parent = tile.transform;
 						
 					}
 				} else if(k == 4){
 					
 					
 					if(Random.value < 0.5f){
-					GameObject bins = Instantiate(bin, bushtex.transform.position,floor.transform.rotation) as GameObject; 
+					GameObject bins = Instantiate(bin, tile.transform.position,floor.transform.rotation) as GameObject; 
 						
-						bins.transform.parent = bushtex.transform;
+						bins.transform.parent = tile.transform;
 						
 					}
 				}
@@ -253,7 +253,7 @@ public class Gameplay : MonoBehaviour {
 		
 		water = 0;
 
-		for(int f = 0; f < 150; f++){
+		for(int f = 0; f < park.Length; f++){
 			// Once a pond finishes (water reaches 3), it resets to 0 on the next tile, so ponds
 			// never touch back to back and the next one may begin one tile later.
 			if(water == 3){
@@ -308,37 +308,37 @@ public class Gameplay : MonoBehaviour {
 			} else {
 				floor = grass1;
 			}
-			GameObject x;
+			GameObject tile;
 			if (j <= 4){
-			 x = Instantiate (floor, new Vector3 (0, 0, 0), floor.transform.rotation) as GameObject;
+			 tile = Instantiate (floor, new Vector3 (0, 0, 0), floor.transform.rotation) as GameObject;
 			} else if(j == 6){
-				x = Instantiate (water1, new Vector3 (0, 0, 0), floor.transform.rotation) as GameObject;
+				tile = Instantiate (water1, new Vector3 (0, 0, 0), floor.transform.rotation) as GameObject;
 				
 			} else if(j == 7){
-				x = Instantiate (water2, new Vector3 (0, 0, 0), floor.transform.rotation) as GameObject;
+				tile = Instantiate (water2, new Vector3 (0, 0, 0), floor.transform.rotation) as GameObject;
 				
 			} else {
 
-				x = Instantiate (water3, new Vector3 (0, 0, 0), floor.transform.rotation) as GameObject;
+				tile = Instantiate (water3, new Vector3 (0, 0, 0), floor.transform.rotation) as GameObject;
 				
 			}
 			
-			park [f] = x;
+			park [f] = tile;
 			
 			// Ground sits at y = -3 and sky at y = 4, both spaced by width.
-			x.transform.position = x.transform.position + new Vector3(f * width, -3f, 0);
+			tile.transform.position = tile.transform.position + new Vector3(f * width, -3f, 0);
 			
-			x.name = f.ToString();
-			x.transform.parent = transform;
+			tile.name = f.ToString();
+			tile.transform.parent = transform;
 			
-			GameObject s = Instantiate (skytex, new Vector3 (0, 0, 0), floor.transform.rotation) as GameObject;
+			GameObject skytile = Instantiate (skytex, new Vector3 (0, 0, 0), floor.transform.rotation) as GameObject;
 			
-			sky [f] = s;
+			sky [f] = skytile;
 			
-			s.transform.position = s.transform.position + new Vector3(f * width, 4f, 0);
+			skytile.transform.position = skytile.transform.position + new Vector3(f * width, 4f, 0);
 			
-			s.name = f.ToString();
-			s.transform.parent = transform;
+			skytile.name = f.ToString();
+			skytile.transform.parent = transform;
 			
 			if(f > 3){
 				// Props are placed only on grass tiles outside a pond (water 0).
@@ -353,25 +353,25 @@ public class Gameplay : MonoBehaviour {
 					//Put bushes and things here
 					
 					if(k == 1 ){
-						GameObject bushes = Instantiate(bench, x.transform.position,floor.transform.rotation) as GameObject; 
+						GameObject prop = Instantiate(bench, tile.transform.position,floor.transform.rotation) as GameObject; 
 						
-						bushes.transform.parent = x.transform;
+						prop.transform.parent = tile.transform;
 						
 						
 						
 					} else if (k == 2){
-						GameObject bushes = Instantiate(tree, x.transform.position,floor.transform.rotation) as GameObject; 
+						GameObject prop = Instantiate(tree, tile.transform.position,floor.transform.rotation) as GameObject; 
 						
-						bushes.transform.parent = x.transform;
+						prop.transform.parent = tile.transform;
 						
 						
 						
 						if(Random.Range (1, 3) == 1){
 							
 							
-							GameObject beehives = Instantiate(beehive, x.transform.position,floor.transform.rotation) as GameObject; 
+							GameObject beehives = Instantiate(beehive, tile.transform.position,floor.transform.rotation) as GameObject; 
 							
-							beehives.transform.parent = x.transform;
+							beehives.transform.parent = tile.transform;
 							
 						}
 						
@@ -380,18 +380,18 @@ public class Gameplay : MonoBehaviour {
 					
 					else if(k == 3){
 						if(firstballer && (Random.value < 0.3f)){
-							GameObject beartraps = Instantiate(beartrap, x.transform.position,floor.transform.rotation) as GameObject; 
+							GameObject beartraps = Instantiate(beartrap, tile.transform.position,floor.transform.rotation) as GameObject; 
 							
-							beartraps.transform.parent = x.transform;
+							beartraps.transform.parent = tile.transform;
 							
 						}
 						
 						
 					} else if(k == 4){
 						if(Random.value < 0.5f){
-							GameObject bins = Instantiate(bin, x.transform.position,floor.transform.rotation) as GameObject; 
+							GameObject bins = Instantiate(bin, tile.transform.position,floor.transform.rotation) as GameObject; 
 							
-							bins.transform.parent = x.transform;
+							bins.transform.parent = tile.transform;
 							
 						}
 					}
@@ -402,25 +402,25 @@ public class Gameplay : MonoBehaviour {
 				float rando = Random.value;
 				
 				
-				bool brid = false;
+				bool bridge = false;
 				// Here water is the state after this tile was chosen. A tile holding 8 has water
 				// 3, so it also counts as a pond piece, which matches parkints 6 to 8 in Reset.
 				if (water > 0){
-					brid = true;
+					bridge = true;
 				}
 				
 				for(float f2 = spawnchance; f2 > 1; f2--){
-					Spawnsequence(f-1f/f2, brid);
+					Spawnsequence(f-1f/f2, bridge);
 				}
 				
 				
 				if (rando <= spawnchance){
 					if(rando <= 0.05){ //Spawns two sheep
 						
-						Spawnsequence(f-0.25f, brid);
-						Spawnsequence(f+0.25f, brid);
+						Spawnsequence(f-0.25f, bridge);
+						Spawnsequence(f+0.25f, bridge);
 					} else {
-					Spawnsequence(f, brid);
+					Spawnsequence(f, bridge);
 					}
 				} else {
 					
@@ -446,14 +446,14 @@ public class Gameplay : MonoBehaviour {
 		
 	}
 	
-	public void Switchup(bool firstorsecond, bool highest){
+	public void Switchup(bool firsthalf, bool highest){
 		
 		print("Switchup");
 		
 		
 		
 		
-		if(firstorsecond){
+		if(firsthalf){
 			
 			for(int f = 0; f < 75; f++){
 				// 1050 is 150 tiles of width 7, so one half jumps from in front of the other to
@@ -475,7 +475,7 @@ public class Gameplay : MonoBehaviour {
 			
 			int g = 0;
 			int top = 75;
-			if(!firstorsecond){
+			if(!firsthalf){
 				g = 75;
 				top = 150; 
 			}
@@ -495,48 +495,48 @@ public class Gameplay : MonoBehaviour {
 				
 			}
 			
-			GameObject bushtex = park[f];
+			GameObject tile = park[f];
 			
 			int h = parkints[f];
 			if(h < 6){
-				foreach (Transform child in bushtex.transform) {
+				foreach (Transform child in tile.transform) {
 					Destroy(child.gameObject);
 				}
 				
 				
 				int k = Random.Range (1, 10); 
 				if(k == 1 ){
-					GameObject bushes = Instantiate(bench, bushtex.transform.position,floor.transform.rotation) as GameObject; 
+					GameObject prop = Instantiate(bench, tile.transform.position,floor.transform.rotation) as GameObject; 
 					
-					bushes.transform.parent = bushtex.transform;
+					prop.transform.parent = tile.transform;
 				} else if (k == 2){
-					GameObject bushes = Instantiate(tree, bushtex.transform.position,floor.transform.rotation) as GameObject; 
+					GameObject prop = Instantiate(tree, tile.transform.position,floor.transform.rotation) as GameObject; 
 					
-					bushes.transform.parent = bushtex.transform;
+					prop.transform.parent = tile.transform;
 					
 					if(Random.Range (1, 3) == 1){
 						
 						
-						GameObject beehives = Instantiate(beehive, bushtex.transform.position,floor.transform.rotation) as GameObject; 
+						GameObject beehives = Instantiate(beehive, tile.transform.position,floor.transform.rotation) as GameObject; 
 						
-						beehives.transform.parent = bushtex.transform;
+						beehives.transform.parent = tile.transform;
 						
 					}
 					
 				} else if(k == 3){
 					if(firstballer && (Random.value < 0.3f)){
-						GameObject beartraps = Instantiate(beartrap, bushtex.transform.position,floor.transform.rotation) as GameObject; 
+						GameObject beartraps = Instantiate(beartrap, tile.transform.position,floor.transform.rotation) as GameObject; 
 						
-						beartraps.transform.parent = bushtex.transform;
+						beartraps.transform.parent = tile.transform;
 						
 					}
 				} else if(k == 4){
 					
 					
 					if(Random.value < 0.5f){
-						GameObject bins = Instantiate(bin, bushtex.transform.position,floor.transform.rotation) as GameObject; 
+						GameObject bins = Instantiate(bin, tile.transform.position,floor.transform.rotation) as GameObject; 
 						
-						bins.transform.parent = bushtex.transform;
+						bins.transform.parent = tile.transform;
 						
 					}
 				}
@@ -583,11 +583,11 @@ public class Gameplay : MonoBehaviour {
 	}
 	
 	
-	public void Switchdown(bool firstorsecond){
+	public void Switchdown(bool firsthalf){
 		
 		print("Switchdown");
 		
-		if(firstorsecond){
+		if(firsthalf){
 			
 			for(int f = 0; f < 75; f++){
 				park[f].transform.position = park[f].transform.position - new Vector3(1050, 0, 0);
@@ -962,11 +962,11 @@ public class Gameplay : MonoBehaviour {
 		
 		// Aggression -1 marks passive animals (sheep, duck, goat). If s matches no branch, npc
 		// keeps its previous prefab, and on the very first call it is unset.
-		int struc = -1;
-		float struchealth = 2;
+		int aggression = -1;
+		float maxhp = 2;
 		float extradist = 0;
-		float responsiveness = 0f;
-		bool noscale = false;
+		float delay = 0f;
+		bool gunhaver = false;
 		
 		float speedmod = 1f;
 		float dph = 1f;
@@ -976,57 +976,57 @@ public class Gameplay : MonoBehaviour {
 		if(s == 1){
 			npc = sheep;
 			
-			struc = -1;
-			struchealth = 3;
+			aggression = -1;
+			maxhp = 3;
 			
 			
 			
 		} else if (s == 2){
 			
 			npc = bear;
-			struc = 1;
-			struchealth = 3;
+			aggression = 1;
+			maxhp = 3;
 			
 		
 		} else if (s == 3){
 			
 			
 			npc = pig;
-			struc = 2;
-			responsiveness = 0.2f;
-			struchealth = 2f;
+			aggression = 2;
+			delay = 0.2f;
+			maxhp = 2f;
 			
 			
 		} else if (s == 4){
 			
 			
 			npc = gunpig;
-			struc = 2;
-			responsiveness = 1f;
-			struchealth = 2f;
-			noscale = true;
+			aggression = 2;
+			delay = 1f;
+			maxhp = 2f;
+			gunhaver = true;
 			
 			
 		} else if (s == 5){
 			npc = ostrich;
-			struc = 4;
+			aggression = 4;
 			
 			
 			
-			struchealth = 2f;
+			maxhp = 2f;
 			speedmod = 3f;
 			
-			responsiveness = 0.5f;
+			delay = 0.5f;
 			
 			
 		} else if (s == 6){
 			
 			
 			npc = bat;
-			struc = 1;
+			aggression = 1;
 			
 			
-			struchealth = 3;
+			maxhp = 3;
 			
 			
 			extradist = 2;
@@ -1035,42 +1035,42 @@ public class Gameplay : MonoBehaviour {
 			
 			
 			npc = ballerbat;
-			struc = 1;
+			aggression = 1;
 			
 			
-			struchealth = 3;
+			maxhp = 3;
 			extradist = 2;
 			dph = 2f;
 			
 			
 		} else if (s == 8){
 			npc = boar;
-			struc = 1;
+			aggression = 1;
 			
 			
-			struchealth = 4;
+			maxhp = 4;
 			
 			
 		} else if (s == 9){
 			npc = rocketboar;
-			struc = 2;
+			aggression = 2;
 			
 			
-			struchealth = 4;
+			maxhp = 4;
 			dph = 3f;
 			
-			noscale = true;
+			gunhaver = true;
 			
-			responsiveness = 0.9f;
+			delay = 0.9f;
 			
 		} else if (s == 10){
 			
 			
 			npc = flamingo;
-			struc = 0;
+			aggression = 0;
 			
 			
-			struchealth = 4;
+			maxhp = 4;
 			
 			
 			speedmod = 2.1f;
@@ -1080,19 +1080,19 @@ public class Gameplay : MonoBehaviour {
 			
 			
 			npc = duck;
-			struc = -1;
+			aggression = -1;
 			
 			
-			struchealth = 1;
+			maxhp = 1;
 			
 			
 		} else if (s == 12){
 			
 			npc = beaver;
-			struc = 1;
+			aggression = 1;
 			
 			
-			struchealth = 1;
+			maxhp = 1;
 			
 			
 			speedmod = 3;
@@ -1101,10 +1101,10 @@ public class Gameplay : MonoBehaviour {
 			
 			
 			npc = chainsawbeaver;
-			struc = 1;
+			aggression = 1;
 			
 			
-			struchealth = 1;
+			maxhp = 1;
 			
 			
 			speedmod = 3;
@@ -1113,10 +1113,10 @@ public class Gameplay : MonoBehaviour {
 			
 		} else if (s == 14){
 			npc = lion;
-			struc = 4;
+			aggression = 4;
 			
 			
-			struchealth = 10;
+			maxhp = 10;
 			
 			
 			speedmod = 1.5f;
@@ -1124,25 +1124,25 @@ public class Gameplay : MonoBehaviour {
 			
 		} else if (s == 15){
 			npc = crocodile;
-			struc = 3;
+			aggression = 3;
 			
 			
-			struchealth = 3;
+			maxhp = 3;
 			
 			
 			speedmod = 1f;
-			responsiveness = 1.1f;
+			delay = 1.1f;
 			dph = 2f;
 			
-			noscale = true;
+			gunhaver = true;
 			
 		} else if (s == 16){
 			
 			npc = goat;
-			struc = -1;
+			aggression = -1;
 			
 			
-			struchealth = 4;
+			maxhp = 4;
 			
 			
 			speedmod = 1.5f;
@@ -1153,8 +1153,8 @@ public class Gameplay : MonoBehaviour {
 		
 		if(s == 17){
 			npc = cyborg;
-			struc = 1;
-			struchealth = 20;
+			aggression = 1;
+			maxhp = 20;
 			speedmod = 0.8f;
 			dph = 5;
 			
@@ -1163,10 +1163,10 @@ public class Gameplay : MonoBehaviour {
 		
 		if(s == 18){
 			npc = tridentlion;
-			struc = 4;
+			aggression = 4;
 			
 			
-			struchealth = 10;
+			maxhp = 10;
 			
 			
 			speedmod = 1.5f;
@@ -1176,21 +1176,21 @@ public class Gameplay : MonoBehaviour {
 		}
 		
 		
-		GameObject sheepo = Instantiate(npc, new Vector3(0, 0, 0), npc.transform.rotation) as GameObject;
+		GameObject animal = Instantiate(npc, new Vector3(0, 0, 0), npc.transform.rotation) as GameObject;
 		
 		
-		sheepo.transform.parent = transform;
+		animal.transform.parent = transform;
 		
 		
 		// Tile f sits at x = f * width, so parkcount is a position in tile units; fractional
 		// values such as f - 0.25 place the animal between tiles.
-		sheepo.transform.position = sheepo.transform.position + new Vector3(parkcount * width, 0, -0.5f);
+		animal.transform.position = animal.transform.position + new Vector3(parkcount * width, 0, -0.5f);
 		
 		// Sheep, crocodiles and goats get an extra -0.5 on z, so they end up at z = -1 instead of
 		// -0.5.
 		if((s == 1) || (s == 15) || (s == 16)){
 			
-			sheepo.transform.position = sheepo.transform.position + new Vector3(0, 0, -0.5f);
+			animal.transform.position = animal.transform.position + new Vector3(0, 0, -0.5f);
 			
 		} else if(s == 2){
 			
@@ -1198,59 +1198,59 @@ public class Gameplay : MonoBehaviour {
 		}
 		
 		// Aggression 4 (ostrich, lion, trident lion) spawns 3 units higher than the rest.
-		if(struc == 4){
+		if(aggression == 4){
 			
-			sheepo.transform.position = sheepo.transform.position + new Vector3(0, 3, 0);
+			animal.transform.position = animal.transform.position + new Vector3(0, 3, 0);
 		}
 		
 		// These fields are set after Instantiate, so any enemybob code that reads them on Awake
 		// sees the prefab's values, not these.
-		sheepo.GetComponent<enemybob>().aggression = struc;
+		animal.GetComponent<enemybob>().aggression = aggression;
 		
-		sheepo.GetComponent<enemybob>().type = s;
+		animal.GetComponent<enemybob>().type = s;
 		
 		// maxhp must be set before Maxouthp so that the current hp is filled from the new maximum.
-		sheepo.GetComponent<enemybob>().maxhp = struchealth;
-		sheepo.GetComponent<enemybob>().Maxouthp();
+		animal.GetComponent<enemybob>().maxhp = maxhp;
+		animal.GetComponent<enemybob>().Maxouthp();
 		
-		sheepo.GetComponent<enemybob>().extradistance = extradist;
+		animal.GetComponent<enemybob>().extradistance = extradist;
 		
-		sheepo.GetComponent<enemybob>().sleuth = responsiveness;
+		animal.GetComponent<enemybob>().sleuth = delay;
 		
-		sheepo.GetComponent<enemybob>().dph= dph;
-		sheepo.GetComponent<enemybob>().speedmod = speedmod;
+		animal.GetComponent<enemybob>().dph= dph;
+		animal.GetComponent<enemybob>().speedmod = speedmod;
 		
-		sheepo.GetComponent<enemybob>().gunhaver = noscale;
+		animal.GetComponent<enemybob>().gunhaver = gunhaver;
 		
 	}
 	
 	void Spawnenemyatstart(){
 		
-		// This method always spawns a crocodile at x = -7. Like Spawnsequence, it hands noscale on
-		// as gunhaver.
+		// This method always spawns a crocodile at x = -7. Like Spawnsequence, it hands gunhaver on
+		// to the enemy.
 		int s = 15;
 		
-		int struc = 0;
-		float struchealth = 3;
+		int aggression = 0;
+		float maxhp = 3;
 		float extradist = 0;
-		float responsiveness = 0f;
-		bool noscale = false;
+		float delay = 0f;
+		bool gunhaver = false;
 		float speedmod = 1f;
 		float dph = 1f;
 		
 		if(s == 1){
 			npc = sheep;
 			
-			struc = -1;
-			struchealth = 3;
+			aggression = -1;
+			maxhp = 3;
 			
 			
 			
 		} else if (s == 2){
 			
 			npc = bear;
-			struc = 1;
-			struchealth = 3;
+			aggression = 1;
+			maxhp = 3;
 			
 			
 		} else if (s == 3){
@@ -1258,9 +1258,9 @@ public class Gameplay : MonoBehaviour {
 			
 			npc = pig;
 			
-			struc = 2;
-			responsiveness = 0.2f;
-			struchealth = 2f;
+			aggression = 2;
+			delay = 0.2f;
+			maxhp = 2f;
 			
 			
 		} else if (s == 4){
@@ -1268,23 +1268,23 @@ public class Gameplay : MonoBehaviour {
 			
 			npc = gunpig;
 			
-			struc = 2;
-			responsiveness = 1f;
-			struchealth = 2f;
-			noscale = true;
+			aggression = 2;
+			delay = 1f;
+			maxhp = 2f;
+			gunhaver = true;
 			extradist = 0.3f;
 			
 			
 		} else if (s == 5){
 			npc = ostrich;
-			struc = 4;
+			aggression = 4;
 			
 			
 			
-			struchealth = 2f;
+			maxhp = 2f;
 			speedmod = 3f;
 			
-			responsiveness = 0.5f;
+			delay = 0.5f;
 			
 			
 		} else if (s == 6){
@@ -1292,10 +1292,10 @@ public class Gameplay : MonoBehaviour {
 			
 			npc = bat;
 			
-			struc = 1;
+			aggression = 1;
 			
 			
-			struchealth = 3;
+			maxhp = 3;
 			
 			
 			extradist = 2;
@@ -1305,45 +1305,45 @@ public class Gameplay : MonoBehaviour {
 			
 			npc = ballerbat;
 			
-			struc = 1;
+			aggression = 1;
 			
 			
-			struchealth = 3;
+			maxhp = 3;
 			extradist = 2;
 			dph = 2f;
 			
 			
 		} else if (s == 8){
 			npc = boar;
-			struc = 1;
+			aggression = 1;
 			
 			
-			struchealth = 4;
+			maxhp = 4;
 			extradist = 0.3f;
 			
 			
 		} else if (s == 9){
 			npc = rocketboar;
 			
-			struc = 2;
+			aggression = 2;
 			
 			
-			struchealth = 4;
+			maxhp = 4;
 			dph = 3f;
 			
-			noscale = true;
+			gunhaver = true;
 			
-			responsiveness = 0.9f;
+			delay = 0.9f;
 			
 		} else if (s == 10){
 			
 			
 			npc = flamingo;
 			
-			struc = 0;
+			aggression = 0;
 			
 			
-			struchealth = 4;
+			maxhp = 4;
 			
 			
 			speedmod = 2.1f;
@@ -1353,20 +1353,20 @@ public class Gameplay : MonoBehaviour {
 			
 			
 			npc = duck;
-			struc = -1;
+			aggression = -1;
 			
 			
-			struchealth = 1;
+			maxhp = 1;
 			
 			
 		} else if (s == 12){
 			
 			npc = beaver;
 			
-			struc = 1;
+			aggression = 1;
 			
 			
-			struchealth = 1;
+			maxhp = 1;
 			
 			
 			speedmod = 3;
@@ -1375,10 +1375,10 @@ public class Gameplay : MonoBehaviour {
 			
 			
 			npc = chainsawbeaver;
-			struc = 1;
+			aggression = 1;
 			
 			
-			struchealth = 1;
+			maxhp = 1;
 			
 			
 			speedmod = 3;
@@ -1388,10 +1388,10 @@ public class Gameplay : MonoBehaviour {
 		} else if (s == 14){
 			npc = lion;
 			
-			struc = 4;
+			aggression = 4;
 			
 			
-			struchealth = 10;
+			maxhp = 10;
 			
 			
 			speedmod = 1.5f;
@@ -1401,26 +1401,26 @@ public class Gameplay : MonoBehaviour {
 		} else if (s == 15){
 			npc = crocodile;
 			
-			struc = 3;
+			aggression = 3;
 			
 			
-			struchealth = 3;
+			maxhp = 3;
 			
 			
 			speedmod = 1f;
-			responsiveness = 1.1f;
+			delay = 1.1f;
 			dph = 2f;
 			
-			noscale = true;
+			gunhaver = true;
 			
 			
 		} else if (s == 16){
 			
 			npc = goat;
-			struc = -1;
+			aggression = -1;
 			
 			
-			struchealth = 4;
+			maxhp = 4;
 			
 			
 			speedmod = 1.5f;
@@ -1430,8 +1430,8 @@ public class Gameplay : MonoBehaviour {
 		}
 		if(s == 17){
 			npc = cyborg;
-			struc = 1;
-			struchealth = 20;
+			aggression = 1;
+			maxhp = 20;
 			speedmod = 0.8f;
 			dph = 5;
 			
@@ -1440,10 +1440,10 @@ public class Gameplay : MonoBehaviour {
 		
 		if(s == 18){
 			npc = tridentlion;
-			struc = 4;
+			aggression = 4;
 			
 			
-			struchealth = 10;
+			maxhp = 10;
 			
 			
 			speedmod = 1.5f;
@@ -1451,43 +1451,43 @@ public class Gameplay : MonoBehaviour {
 			
 			dph = 4;
 		}
-		GameObject sheepo = Instantiate(npc, new Vector3(0, 0, 0), npc.transform.rotation) as GameObject;
+		GameObject animal = Instantiate(npc, new Vector3(0, 0, 0), npc.transform.rotation) as GameObject;
 		
 		
-		sheepo.transform.parent = transform;
+		animal.transform.parent = transform;
 		
 		
-		sheepo.transform.position = sheepo.transform.position + new Vector3(-7f, 0, -0.5f);
+		animal.transform.position = animal.transform.position + new Vector3(-7f, 0, -0.5f);
 		
 		if((s == 1) || (s == 15) || (s == 16)){
 			
-			sheepo.transform.position = sheepo.transform.position + new Vector3(0, 0, -0.5f);
+			animal.transform.position = animal.transform.position + new Vector3(0, 0, -0.5f);
 			
 		} else if(s == 2){
 			
 			
 		}
 		
-		if(struc == 4){
+		if(aggression == 4){
 			
-			sheepo.transform.position = sheepo.transform.position + new Vector3(0, 3, 0);
+			animal.transform.position = animal.transform.position + new Vector3(0, 3, 0);
 		}
 		
-		sheepo.GetComponent<enemybob>().aggression = struc;
+		animal.GetComponent<enemybob>().aggression = aggression;
 		
-		sheepo.GetComponent<enemybob>().type = s;
+		animal.GetComponent<enemybob>().type = s;
 		
-		sheepo.GetComponent<enemybob>().maxhp = struchealth;
-		sheepo.GetComponent<enemybob>().Maxouthp();
+		animal.GetComponent<enemybob>().maxhp = maxhp;
+		animal.GetComponent<enemybob>().Maxouthp();
 		
-		sheepo.GetComponent<enemybob>().extradistance = extradist;
+		animal.GetComponent<enemybob>().extradistance = extradist;
 		
-		sheepo.GetComponent<enemybob>().sleuth = responsiveness;
+		animal.GetComponent<enemybob>().sleuth = delay;
 		
-		sheepo.GetComponent<enemybob>().dph= dph;
-		sheepo.GetComponent<enemybob>().speedmod = speedmod;
+		animal.GetComponent<enemybob>().dph= dph;
+		animal.GetComponent<enemybob>().speedmod = speedmod;
 		
-		sheepo.GetComponent<enemybob>().gunhaver = noscale;
+		animal.GetComponent<enemybob>().gunhaver = gunhaver;
 		
 	}
 	
