@@ -85,35 +85,35 @@ public class Cameramove : MonoBehaviour {
 		if ((oldmod <= 25) && (mod > 25) && (mod < 40))
 		{
 
-			bool deacc = true;
+			bool firsthalf = true;
 			bool change = false;
 
-			// deacc is false in the first half of each 150 cycle. For example, x/7 = 176 gives 26
-			// both ways, while 101 gives 101 and 26.
+			// firsthalf, which moves tiles 0 to 74, is false in the first half of each 150 cycle.
+			// For example, x/7 = 176 gives 26 both ways, while 101 gives 101 and 26.
 			if (((transform.position.x / 7) % 150) == ((transform.position.x/7) % 75))
 			{
-				deacc = false;
+				firsthalf = false;
 			}
 
 			// Rounds down to a multiple of 15, so 101 gives 90. change is true only when this
 			// passes highestpoint.
-			float hm = Mathf.Floor((transform.position.x / 7) / 15)*15;
+			float point = Mathf.Floor((transform.position.x / 7) / 15)*15;
 
-			if (hm > highestpoint)
+			if (point > highestpoint)
 			{
-			highestpoint = hm;
+			highestpoint = point;
 
 			change = true;
 			}
 
-			manager.GetComponent<Gameplay>().Switchup(deacc,change);
+			manager.GetComponent<Gameplay>().Switchup(firsthalf,change);
 		}
 		else if ((oldmod > 25) && (mod <= 25) && (mod > 15))
 
 
 		{
 			
-			bool deacc = true;
+			bool firsthalf = true;
 			if (((transform.position.x / 7) % 150) == ((transform.position.x/7) % 75))
 			{
 
@@ -121,9 +121,9 @@ public class Cameramove : MonoBehaviour {
 				print (oldmod + ", new modulo" + mod);
 
 
-				deacc = false;
+				firsthalf = false;
 			}
-			manager.GetComponent<Gameplay>().Switchdown(deacc);
+			manager.GetComponent<Gameplay>().Switchdown(firsthalf);
 		}
 
 
